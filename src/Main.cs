@@ -665,12 +665,18 @@ public class Main : MonoBehaviour
 			other.transform.position = pos;
 
 		}
+		else if(other.tag == "RED")
+		{
+			lMale_triggerd = true;
+		}
+		else if(other.tag == "BLUE")
+		{
+			lFemale_triggerd = true;
+		}
 	}
 	
 	void OnTriggerExit(Collider other)
 	{
-		// RED and BLUE exits fade the overlays out, but nothing in this class sets them back to
-		// true.
 		if(other.tag == "RED")
 		{
 			lMale_triggerd = false;

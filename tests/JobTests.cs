@@ -22,4 +22,19 @@ public class JobTests {
 		Assert.Contains("load Main\n", lOut);
 		Assert.Contains("Main Camera plays Clip 0\n", lOut);
 	}
+
+	[Fact]
+	public void RedAndBlueTintWhileInside () {
+		string lOut = Play("press e\nenter RED\nlook\nexit RED\nenter BLUE\nlook\nexit BLUE\nlook");
+		Assert.Equal(new[] { "0.35", "0.00", "0.00" }, Alphas(lOut, "Male plane"));
+		Assert.Equal(new[] { "0.00", "0.35", "0.00" }, Alphas(lOut, "Female plane"));
+	}
+
+	private static string[] Alphas (string output, string name) {
+		return Array.ConvertAll(Lines(output, name), l => l.Substring(l.Length - 4));
+	}
+
+	private static string[] Lines (string output, string name) {
+		return Array.FindAll(output.Split('\n'), l => l.StartsWith(name + " "));
+	}
 }
