@@ -109,7 +109,7 @@ public static partial class Host {
 	private static string Describe (GameObject item) {
 		Vector3 lPos = item.transform.position;
 		string lLine = string.Format("{0} {1} ({2:F2}, {3:F2}, {4:F2}) yaw {5:F2}", item.name,
-			item.activeSelf ? "active" : "inactive", lPos.x, lPos.y, lPos.z, item.transform.eulerAngles.y);
+			item.activeSelf ? "active" : "inactive", lPos.x, lPos.y, lPos.z, Math.Round(item.transform.eulerAngles.y, 2) % 360);
 		if (item.renderer != null) lLine += string.Format(" alpha {0:F2}", item.renderer.material.color.a);
 		if (item.tag == "Player") {
 			lLine += " moves " + (item.GetComponent<CharacterController>().enabled ? "on" : "off")
