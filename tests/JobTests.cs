@@ -207,7 +207,7 @@ public class JobTests {
 	}
 
 	private static float[] Signed (string[] yaws) {
-		return Array.ConvertAll(yaws, y => float.Parse(y) > 180 ? float.Parse(y) - 360 : float.Parse(y));
+		return Array.ConvertAll(yaws, y => (float.Parse(y) + 180) % 360 - 180);
 	}
 
 	[Fact]
