@@ -696,7 +696,7 @@ public class Main : MonoBehaviour
 		}
 		else if(other.tag == "TV_TRIGGER")
 		{
-			if(lAudioSource.isPlaying)
+			if(lAudioSource.isPlaying && lAudioSource.clip == Clips[16])
 			{
 				lAudioSource.Stop();
 			}

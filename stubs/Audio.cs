@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine API (UnityEngine, 4.x): clips and audio sources. Nothing is heard:
-// Play prints what plays, and a source counts as playing for its clip's length in game time.
+// Play and Stop print what plays and stops, and a source counts as playing for its clip's length in game time.
 using System;
 
 namespace UnityEngine {
@@ -26,6 +26,7 @@ namespace UnityEngine {
 		}
 
 		public void Stop () {
+			if (isPlaying) Console.WriteLine(name + " stops " + clip.name);
 			lPlaying = false;
 		}
 	}

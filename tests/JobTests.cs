@@ -110,7 +110,7 @@ public class JobTests {
 		Assert.Contains("KEY inactive", lOut);
 		Assert.Single(Lines(lOut, "hud Paper"));
 		Assert.Contains("AUDIO_GUARDROOM active (55.00, -10.00, 30.00)", lOut);
-		Assert.Contains("Door plays Door sound\nDOOR plays DOOR sound\n", lOut);
+		Assert.Contains("Door plays Door sound\nMain Camera stops Clip 9\nDOOR plays DOOR sound\n", lOut);
 		Assert.Contains("Door active (45.00, -10.00, 10.00)", lOut);
 	}
 
@@ -140,8 +140,9 @@ public class JobTests {
 
 	[Fact]
 	public void StayingAtTheTvSendsBackToTheCheckpoint () {
-		string lOut = Play(Opened + "enter Checkpoint\nwalk 5 0 0\nenter TV_TRIGGER\nwait 15.1\nlook");
+		string lOut = Play(Opened + "enter Checkpoint\nwalk 5 0 0\nenter TV_TRIGGER\nwait 15.1\nlook\nexit TV_TRIGGER");
 		Assert.Equal(new[] { "Clip 4", "Clip 16", "Clip 27" }, Plays(lOut).Skip(4));
+		Assert.DoesNotContain("Main Camera stops Clip 27", lOut);
 		Assert.StartsWith("Player active (10.00, 1.00, 0.00)", Lines(lOut, "Player active")[0]);
 	}
 
@@ -250,8 +251,9 @@ public class JobTests {
 
 	[Fact]
 	public void LeavingTheTvCancelsTheReturn () {
-		string lOut = Play(Opened + "enter Checkpoint\nwalk 5 0 0\nenter TV_TRIGGER\nwait 5\nexit TV_TRIGGER\nwait 15\nlook");
+		string lOut = Play(Opened + "enter Checkpoint\nwalk 5 0 0\nenter TV_TRIGGER\nwait 1\nexit TV_TRIGGER\nwait 15\nlook");
 		Assert.Equal(new[] { "Clip 4", "Clip 16" }, Plays(lOut).Skip(4));
+		Assert.Contains("Main Camera stops Clip 16", lOut);
 		Assert.StartsWith("Player active (5.00, 1.00, 0.00)", Lines(lOut, "Player active")[0]);
 	}
 }
