@@ -161,12 +161,12 @@ public class Main : MonoBehaviour
 		// it, which makes the corridor feel endless.
 		if(lCorridorInifite)
 		{
-			Vector3 pPos 		= pTrigger_Infinite.transform.position;
-			Vector3 pPlayer 	= transform.position;
-			if (pPlayer.x > pPos.x)
+			Vector3 lTriggerPos	= pTrigger_Infinite.transform.position;
+			Vector3 lPlayerPos	= transform.position;
+			if (lPlayerPos.x > lTriggerPos.x)
 			{
-				pPlayer.x = pPos.x;
-				transform.position = pPlayer;
+				lPlayerPos.x = lTriggerPos.x;
+				transform.position = lPlayerPos;
 			}
 		}
 		
