@@ -74,7 +74,7 @@ public class Main : MonoBehaviour
 	private bool 				lChoice_One;
 	private bool 				lChoice_Two;
 	private bool				lEnding = false;
-	private float 				ldurationRotation = 180.0f;
+	private float 				lRotationLeft = 180.0f;
 	//MUG CHOICE
 	private bool 				lGuardtriggerVisible = true;
 	private bool 				lMugTriggerVisible = true;
@@ -334,11 +334,11 @@ public class Main : MonoBehaviour
 					{
 						// Turns 0.25 degrees per frame, so 180 degrees takes 720 frames; the turn
 						// speed depends on frame rate.
-						if(ldurationRotation > 0.0f)
+						if(lRotationLeft > 0.0f)
 						{
 							transform.eulerAngles = new Vector3(transform.eulerAngles.x, 
 								transform.eulerAngles.y + 0.25f, transform.eulerAngles.z);
-							ldurationRotation -= 0.25f;
+							lRotationLeft -= 0.25f;
 						}
 						else
 						{
